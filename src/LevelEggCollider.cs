@@ -394,7 +394,7 @@ public class LevelEggCollider : MonoBehaviour {
 
 
 						PlayerPrefs.SetInt ("distance", final_distance);
-						GooglePlayService._GoogleService.SubmitScore (PlayerPrefs.GetInt ("distance"), "YOUR_LEADERBOARD_ID");
+						_GoogleService.SubmitScore (PlayerPrefs.GetInt ("distance"), "YOUR_LEADERBOARD_ID");
 					}
 
 
