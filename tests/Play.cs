@@ -36,6 +36,18 @@ static class Play
 		return output.ToString ().Substring (start);
 	}
 
+	/// <summary>
+	/// A fresh start with the level saved as the newest unlocked one of its list (Normal or
+	/// Expert), the level chosen from the list and its countdown waited out.
+	/// </summary>
+	public static void Level (string list, int level, int car = 1)
+	{
+		Lines ();
+		PlayerPrefs.SetInt (list == "Normal" ? "complete_level" : "complete_Expert_level", level);
+		PlayerPrefs.SetInt ("select_car", car);
+		Then ("click Menu Play", "frames 1", "click Selection " + list, "frames 2", "click " + level + " SelectLevels", "frames 156");
+	}
+
 	public static T Get<T> (string name)
 	{
 		return (GameObject.Find (name) ?? GameObject.FindWithTag (name)).GetComponent<T> ();
