@@ -595,11 +595,8 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		internal bool isPlaying;
-
 		public void Play ()
 		{
-			isPlaying = true;
 		}
 	}
 

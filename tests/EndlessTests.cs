@@ -9,11 +9,6 @@ public class EndlessTests
 		get { return GameObject.FindWithTag ("playercar").transform; }
 	}
 
-	static string Label (string tag)
-	{
-		return Play.Get<UILabel> (tag).text;
-	}
-
 	static string Endless (params string[] lines)
 	{
 		Play.Lines ("click Menu Play", "frames 1", "click Selection Endless", "frames 1");
@@ -32,15 +27,15 @@ public class EndlessTests
 	public void PedalsWaitForTheCountdownAndTheRoad ()
 	{
 		Endless ("frames 10", "press run", "frames 100");
-		Assert.Equal ("1", Label ("count_down"));
+		Assert.Equal ("1", Play.Text ("count_down"));
 		Play.Then ("frames 50", "press run", "frames 10");
 		Assert.Null (GameObject.Find ("count_down"));
 		Assert.Equal (0f, Car.position.x);
 		Play.Then ("hit playercar endless_path", "press run", "frames 50", "release run", "frames 5");
 		Assert.True (Car.position.x > 20f);
 		Assert.True (Play.Get<AudioSource> ("run").isPlaying);
-		Assert.Equal ((int)Camera.main.transform.localPosition.x / 5 + "m", Label ("endless_meter"));
-		Assert.Equal ("0m", Label ("endless_high"));
+		Assert.Equal ((int)Camera.main.transform.localPosition.x / 5 + "m", Play.Text ("endless_meter"));
+		Assert.Equal ("0m", Play.Text ("endless_high"));
 		float v = Play.Get<Rigidbody2D> ("playercar").velocity.x;
 		Play.Then ("press back", "frames 10");
 		Assert.Equal (v - 10f, Play.Get<Rigidbody2D> ("playercar").velocity.x, 3);
@@ -65,9 +60,9 @@ public class EndlessTests
 		Assert.Equal (16f, GameObject.Find ("coin(Clone)").transform.position.x);
 		Play.Then ("hit playercar coin(Clone)", "frames 4");
 		Assert.Equal (1, PlayerPrefs.GetInt ("total_coin"));
-		Assert.Equal ("1", Label ("endless_coin"));
+		Assert.Equal ("1", Play.Text ("endless_coin"));
 		Assert.NotNull (GameObject.Find ("coin(Clone)"));
-		Play.Then (Crash, "frames 1");
+		Play.Then (Crash, "frames 2");
 		Assert.Null (GameObject.Find ("coin(Clone)"));
 	}
 
@@ -82,7 +77,7 @@ public class EndlessTests
 		Assert.True (meter > 0);
 		Assert.Equal (meter, PlayerPrefs.GetInt ("distance"));
 		Assert.Equal ("Score Submit Successful " + meter, _GoogleService._scoreSubmit);
-		Assert.Equal (meter + "m", Label ("end_best_dis"));
+		Assert.Equal (meter + "m", Play.Text ("end_best_dis"));
 		Assert.Equal ("forward", Play.Get<TweenPosition> ("respawn").played);
 		Assert.True (Play.Get<LevelEggCollider> ("bombing").end_fail);
 		Play.Then ("press run", "frames 10", "click \"UI Root\" PauseButton");
@@ -92,7 +87,7 @@ public class EndlessTests
 		Play.Then ("click \"UI Root\" Replay", "frames 200", Crash, "frames 1");
 		Assert.Equal (1, PlayerPrefs.GetInt ("end_second_fail"));
 		Assert.Equal (meter, PlayerPrefs.GetInt ("distance"));
-		Assert.Equal ("0m", Label ("end_dis"));
+		Assert.Equal ("0m", Play.Text ("end_dis"));
 		Assert.Equal ("Not Used", _GoogleService._scoreSubmit);
 		Play.Then ("click \"UI Root\" Cross");
 		Assert.Equal ("reverse", Play.Get<TweenPosition> ("respawn").played);

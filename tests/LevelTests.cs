@@ -7,11 +7,6 @@ public class LevelTests
 		get { return Play.Get<Rigidbody2D> ("playercar"); }
 	}
 
-	static string Label (string name)
-	{
-		return Play.Get<UILabel> (name).text;
-	}
-
 	[Fact]
 	public void StartShowsTheChosenCarTheEggAndTheCountdown ()
 	{
@@ -21,12 +16,12 @@ public class LevelTests
 		Play.Then ("click Menu Play", "frames 1", "click Selection Normal", "frames 2", "click 1 SelectLevels", "frames 11");
 		Assert.NotNull (GameObject.Find ("car3(Clone)"));
 		Assert.NotNull (GameObject.Find ("egg(Clone)"));
-		Assert.Equal ("3", Label ("count_down"));
+		Assert.Equal ("3", Play.Text ("count_down"));
 		Assert.InRange (Play.Get<UISprite> ("pic").fillAmount, 0.9f, 0.95f);
 		Play.Then ("press fwd", "frames 90");
-		Assert.Equal ("1", Label ("count_down"));
+		Assert.Equal ("1", Play.Text ("count_down"));
 		Play.Then ("frames 20");
-		Assert.Equal ("GO", Label ("count_down"));
+		Assert.Equal ("GO", Play.Text ("count_down"));
 		Assert.Equal (0f, Car.transform.position.x);
 		Play.Then ("frames 40");
 		Assert.Null (GameObject.Find ("count_down"));
@@ -40,7 +35,7 @@ public class LevelTests
 		float x = Car.transform.position.x;
 		Assert.True (x > 20f);
 		Assert.True (Play.Get<AudioSource> ("fwd").isPlaying);
-		Assert.Equal ((int)x / 5 + "m", Label ("lvl_distance"));
+		Assert.Equal ((int)x / 5 + "m", Play.Text ("lvl_distance"));
 		Assert.True (Camera.main.transform.position.x > 10f);
 		float v = Car.velocity.x;
 		Play.Then ("press bwd", "frames 50");
@@ -57,7 +52,7 @@ public class LevelTests
 		Play.Level ("Normal", 1);
 		Assert.Equal (6f, GameObject.Find ("coin(Clone)").transform.position.x);
 		Play.Then ("hit playercar coin(Clone)", "frames 1");
-		Assert.Equal ("1", Label ("level_collect_coin"));
+		Assert.Equal ("1", Play.Text ("level_collect_coin"));
 		Assert.Null (GameObject.Find ("coin(Clone)"));
 		Play.Then ("frames 2");
 		GameObject coin = GameObject.Find ("coin(Clone)");
@@ -81,9 +76,9 @@ public class LevelTests
 	{
 		Play.Level ("Normal", 1);
 		Play.Then ("frames 100");
-		Assert.Equal ("2", Label ("watch_time"));
+		Assert.Equal ("2", Play.Text ("watch_time"));
 		Play.Level ("Normal", 3);
-		Assert.Equal ("18", Label ("watch_time"));
+		Assert.Equal ("18", Play.Text ("watch_time"));
 		Play.Then ("frames 890");
 		Assert.Null (GameObject.Find ("explosion(Clone)"));
 		Play.Then ("frames 10");
@@ -98,17 +93,20 @@ public class LevelTests
 		Play.Level ("Normal", 1);
 		Play.Then ("hit playercar coin(Clone)", "frames 50", "enter playercar destination", "frames 2");
 		Assert.Equal ("forward", Play.Get<TweenPosition> ("lvl_complete_board").played);
-		Assert.Equal ("1", Label ("lvl_complete_coin"));
-		Assert.Equal ("1sec", Label ("lvl_complete_time"));
+		Assert.Equal ("1", Play.Text ("lvl_complete_coin"));
+		Assert.Equal ("1sec", Play.Text ("lvl_complete_time"));
 		Assert.Equal (11, PlayerPrefs.GetInt ("total_coin"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("complete_level"));
 		Assert.Equal (RigidbodyType2D.Static, Car.bodyType);
-		Play.Then ("press fwd", "frames 10");
+		Play.Then ("press fwd", "frames 10", "hit egg(Clone) path1", "click \"UI Root\" PauseButton", "frames 1");
 		Assert.Equal (0f, Car.transform.position.x);
+		Assert.Null (Play.Get<TweenPosition> ("lvl_failed_board").played);
+		Assert.Equal (1f, Time.timeScale);
 
 		Play.Then ("click \"UI Root\" Replay", "frames 160", "enter playercar destination", "frames 2");
 		Assert.Equal (11, PlayerPrefs.GetInt ("total_coin"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("complete_level"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("second_fail"));
 	}
 
 	[Fact]
@@ -145,11 +143,11 @@ public class LevelTests
 		Play.Level ("Normal", 1);
 		Play.Then ("click \"UI Root\" PauseButton", "frames 50");
 		Assert.Equal (0f, Time.timeScale);
-		Assert.Equal ("0", Label ("watch_time"));
+		Assert.Equal ("0", Play.Text ("watch_time"));
 		Assert.True (Play.Get<AudioSource> ("MainCamera").mute);
 		Assert.Equal ("forward", Play.Get<TweenPosition> ("pauseWindow").played);
 		Play.Then ("click \"UI Root\" PauseRemove", "frames 50");
-		Assert.Equal ("1", Label ("watch_time"));
+		Assert.Equal ("1", Play.Text ("watch_time"));
 		Assert.False (Play.Get<AudioSource> ("MainCamera").mute);
 		Play.Then ("click \"UI Root\" CarIndicate");
 		Assert.Equal ("reverse", Play.Get<TweenPosition> ("car_indication").played);
@@ -180,7 +178,7 @@ public class LevelTests
 		Play.Level ("Normal", 1);
 		Assert.Contains ("video ad", Play.Then ("click \"UI Root\" WatchVideo", "frames 2"));
 		Assert.Equal (10, PlayerPrefs.GetInt ("total_coin"));
-		Assert.Equal ("you won 10 samosa", Label ("reward_msg"));
+		Assert.Equal ("you won 10 samosa", Play.Text ("reward_msg"));
 		Assert.Equal ("forward", Play.Get<TweenPosition> ("reward_msg").played);
 		Play.Then ("click \"UI Root\" NoAds");
 		Assert.Equal ("reverse", Play.Get<TweenPosition> ("reward_msg").played);
@@ -194,7 +192,7 @@ public class LevelTests
 	{
 		Play.Level ("Expert", 1);
 		Assert.Equal (31, Play.Scene);
-		Assert.Equal ("65", Label ("watch_time"));
+		Assert.Equal ("65", Play.Text ("watch_time"));
 		Play.Then ("enter playercar destination", "frames 2");
 		Assert.Equal (2, PlayerPrefs.GetInt ("complete_Expert_level"));
 		Assert.Equal (0, PlayerPrefs.GetInt ("complete_level"));

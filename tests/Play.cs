@@ -53,6 +53,11 @@ static class Play
 		return (GameObject.Find (name) ?? GameObject.FindWithTag (name)).GetComponent<T> ();
 	}
 
+	public static string Text (string name)
+	{
+		return Get<UILabel> (name).text;
+	}
+
 	public static int Scene {
 		get { return SceneManager.GetActiveScene ().buildIndex; }
 	}

@@ -67,11 +67,14 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void TheExactPriceBuysAndAnOwnedCarIsSelectedWhateverTheBalance ()
+	public void WithNoCarOwnedTheFirstIsSelectedTheExactPriceBuysAndAnOwnedCarIsSelectedWhateverTheBalance ()
 	{
 		Play.Lines ();
 		PlayerPrefs.SetInt ("total_coin", 200);
-		Play.Then ("click Menu Shop", "frames 2", "click Shop Car2", "click Shop Car2");
+		PlayerPrefs.SetInt ("select_car", 3);
+		Play.Then ("click Menu Shop", "frames 2");
+		Assert.Equal (1, PlayerPrefs.GetInt ("select_car"));
+		Play.Then ("click Shop Car2", "click Shop Car2");
 		Assert.Equal (0, PlayerPrefs.GetInt ("total_coin"));
 		Assert.Equal (2, PlayerPrefs.GetInt ("select_car"));
 		Assert.Null (Play.Get<TweenPosition> ("insufficient_coin_board").played);
