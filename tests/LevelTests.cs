@@ -184,7 +184,7 @@ public class LevelTests
 		Assert.Equal ("reverse", Play.Get<TweenPosition> ("reward_msg").played);
 
 		Play.Lines ("click Menu Shop", "frames 2", "click Shop ShopVideo", "frames 2");
-		Assert.Equal ("10", Play.Get<UILabel> ("avl_coins").text);
+		Assert.Equal ("10", Play.Text ("avl_coins"));
 	}
 
 	[Fact]

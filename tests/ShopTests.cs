@@ -14,7 +14,7 @@ public class ShopTests
 		Play.Lines ();
 		PlayerPrefs.SetInt ("total_coin", 450);
 		Play.Then ("click Menu Shop", "frames 2");
-		Assert.Equal ("450", Play.Get<UILabel> ("avl_coins").text);
+		Assert.Equal ("450", Play.Text ("avl_coins"));
 		Assert.Equal (new[] { "green_bullet", "green_bullet", "level button" }, new[] { Sprite ("bullet_100"), Sprite ("bullet_300"), Sprite ("bullet_500") });
 		Assert.Equal ("forward", Play.Get<TweenPosition> ("shop_container").played);
 
@@ -23,7 +23,7 @@ public class ShopTests
 		Play.Then ("click Shop Cancel", "click Shop Car2", "frames 1");
 		Assert.Equal ("reverse", Play.Get<TweenPosition> ("insufficient_coin_board").played);
 		Assert.Equal (250, PlayerPrefs.GetInt ("total_coin"));
-		Assert.Equal ("250", Play.Get<UILabel> ("avl_coins").text);
+		Assert.Equal ("250", Play.Text ("avl_coins"));
 		Assert.Equal ("select", Sprite ("buy_100"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("select_car"));
 
@@ -59,7 +59,7 @@ public class ShopTests
 	{
 		Play.Lines ("click Menu Shop", "frames 1", "click Shop AppPurches", "frames 2", "click InAppPurches Buy99", "click InAppPurches Buy199", "click InAppPurches Buy299", "click InAppPurches Buy399");
 		Assert.Equal (1700, PlayerPrefs.GetInt ("total_coin"));
-		Assert.Equal ("1700", Play.Get<UILabel> ("total_coins").text);
+		Assert.Equal ("1700", Play.Text ("total_coins"));
 		Play.Then ("key Escape", "frames 1");
 		Assert.Equal (28, Play.Scene);
 		Play.Then ("click Shop AppPurches", "frames 2", "click InAppPurches Play", "frames 1");
