@@ -435,11 +435,10 @@ public class LevelDestroy : MonoBehaviour {
 				coining_invisible = true;
 				kk = 1;
 
-				// second_fail is counted up in Replay; at 1 the ads are shown and it resets to -1,
+				// second_fail is counted up in Replay; at 1 an interstitial is shown and it resets to -1,
 				// so two more failed replays are needed before the next time.
 				if (PlayerPrefs.GetInt ("second_fail") == 1) {
 					
-					AdMobManager._AdMobInstance.showInterstitial ();
 					AdMobManager._AdMobInstance.showInterstitial ();
 					PlayerPrefs.SetInt ("second_fail", -1);
 				}

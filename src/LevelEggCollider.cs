@@ -282,15 +282,16 @@ public class LevelEggCollider : MonoBehaviour {
 				// The && binds tighter than ||: this is path1, or a child of an object named Rope.
 				if ((coll.gameObject.name =="path1")||(coll.gameObject.transform.parent!=null)&&(coll.gameObject.transform.parent.gameObject.name == "Rope")) {
 
-					if (PlayerPrefs.GetString ("sound") == "on") {
-						audios.Play ();
-					}
 
 
 
 
 					// A collision after the level is won is ignored.
 					if (GameObject.Find ("Main Camera").GetComponent<LevelCameraMoving> ().level_complete_tween == false) {
+
+						if (PlayerPrefs.GetString ("sound") == "on") {
+							audios.Play ();
+						}
 
 						playercar.GetComponent<Rigidbody2D> ().mass = 0.1f;
 

@@ -101,6 +101,7 @@ public class LevelTests
 		Play.Then ("press fwd", "frames 10", "hit egg(Clone) path1", "click \"UI Root\" PauseButton", "frames 1");
 		Assert.Equal (0f, Car.transform.position.x);
 		Assert.Null (Play.Get<TweenPosition> ("lvl_failed_board").played);
+		Assert.False (Play.Get<AudioSource> ("egg(Clone)").isPlaying);
 		Assert.Equal (1f, Time.timeScale);
 
 		Play.Then ("click \"UI Root\" Replay", "frames 160", "enter playercar destination", "frames 2");
@@ -131,7 +132,7 @@ public class LevelTests
 		Assert.Equal (-1000f, GameObject.Find ("egg(Clone)").transform.position.y);
 		Play.Then ("click \"UI Root\" Replay", "frames 160", "click \"UI Root\" Replay", "frames 160");
 		Assert.Equal (1, PlayerPrefs.GetInt ("second_fail"));
-		Assert.Equal ("interstitial ad\ninterstitial ad\n", Play.Then ("hit egg(Clone) path1", "frames 1"));
+		Assert.Equal ("interstitial ad\n", Play.Then ("hit egg(Clone) path1", "frames 1"));
 		Assert.Equal (-1, PlayerPrefs.GetInt ("second_fail"));
 		Play.Then ("enter playercar destination", "frames 2");
 		Assert.Null (Play.Get<TweenPosition> ("lvl_complete_board").played);
