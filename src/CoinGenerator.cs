@@ -32,7 +32,7 @@ public class CoinGenerator : MonoBehaviour
 		player_pos = player.transform.localPosition;
 			if (coin_quantity > 0) 
 			{
-				coin_duplicate = (GameObject)Instantiate (coin_quantityprefab,new Vector3 (player_pos.x + 15 + coin_quantity, 4, 0), Quaternion.identity);
+				coin_duplicate = Instantiate (coin_quantityprefab,new Vector3 (player_pos.x + 15 + coin_quantity, 4, 0), Quaternion.identity);
 				coin_quantity--;
 			}
 

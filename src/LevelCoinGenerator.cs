@@ -53,14 +53,14 @@ public class LevelCoinGenerator : MonoBehaviour {
 						case 23:
 						case 24:
 						case 14:
-							coin_duplicate = Instantiate (coin_quantityprefab, new Vector3 (player_pos.x - 6 + coin_quantity, 3f, 0f), Quaternion.identity) as GameObject;
+							coin_duplicate = Instantiate (coin_quantityprefab, new Vector3 (player_pos.x - 6 + coin_quantity, 3f, 0f), Quaternion.identity);
 							coin_quantity = coin_quantity - 1;
 
 							break;
 
 						default:
 
-							coin_duplicate = Instantiate (coin_quantityprefab, new Vector3 (player_pos.x + 6 + coin_quantity, 3f, 0f), Quaternion.identity) as GameObject;
+							coin_duplicate = Instantiate (coin_quantityprefab, new Vector3 (player_pos.x + 6 + coin_quantity, 3f, 0f), Quaternion.identity);
 							coin_quantity = coin_quantity - 1;
 
 							break;
@@ -90,14 +90,14 @@ public class LevelCoinGenerator : MonoBehaviour {
 						case 3:
 						case 7:
 						case 10:
-							coin_duplicate = Instantiate (coin_quantityprefab, new Vector3 (player_pos.x - 10 + coin_quantity, 3f, -0.5f), Quaternion.identity) as GameObject;
+							coin_duplicate = Instantiate (coin_quantityprefab, new Vector3 (player_pos.x - 10 + coin_quantity, 3f, -0.5f), Quaternion.identity);
 							coin_quantity = coin_quantity - 1;
 
 							break;
 
 						default:
 
-							coin_duplicate = Instantiate (coin_quantityprefab, new Vector3 (player_pos.x + 10 + coin_quantity, 3f, -0.5f), Quaternion.identity) as GameObject;
+							coin_duplicate = Instantiate (coin_quantityprefab, new Vector3 (player_pos.x + 10 + coin_quantity, 3f, -0.5f), Quaternion.identity);
 							coin_quantity = coin_quantity - 1;
 
 							break;

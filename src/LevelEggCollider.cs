@@ -135,7 +135,7 @@ public class LevelEggCollider : MonoBehaviour {
 								// the wheel joints lets the wheels come loose.
 								playercar.GetComponent<Rigidbody2D> ().mass = 0.1f;
 
-								playercar.GetComponent<Rigidbody2D> ().AddForce ((Vector2)(((transform.forward) + transform.up) * 2.0f), ForceMode2D.Impulse);
+								playercar.GetComponent<Rigidbody2D> ().AddForce ((transform.forward + transform.up) * 2.0f, ForceMode2D.Impulse);
 
 								foreach (WheelJoint2D ww in wheelJ) {
 									ww.enabled = false;
@@ -231,7 +231,7 @@ public class LevelEggCollider : MonoBehaviour {
 
 								playercar.GetComponent<Rigidbody2D> ().mass = 0.1f;
 
-								playercar.GetComponent<Rigidbody2D> ().AddForce ((Vector2)(((transform.forward) + transform.up) * 2.0f), ForceMode2D.Impulse);
+								playercar.GetComponent<Rigidbody2D> ().AddForce ((transform.forward + transform.up) * 2.0f, ForceMode2D.Impulse);
 
 								foreach (WheelJoint2D ww in wheelJ) {
 									ww.enabled = false;
@@ -295,7 +295,7 @@ public class LevelEggCollider : MonoBehaviour {
 
 						playercar.GetComponent<Rigidbody2D> ().mass = 0.1f;
 
-						playercar.GetComponent<Rigidbody2D> ().AddForce ((Vector2)(((transform.forward) + transform.up) * 2.0f), ForceMode2D.Impulse);
+						playercar.GetComponent<Rigidbody2D> ().AddForce ((transform.forward + transform.up) * 2.0f, ForceMode2D.Impulse);
 
 
 						foreach (WheelJoint2D ww in wheelJ) {
@@ -355,7 +355,7 @@ public class LevelEggCollider : MonoBehaviour {
 
 					playercar.GetComponent<Rigidbody2D> ().mass = 0.1f;
 
-					playercar.GetComponent<Rigidbody2D> ().AddForce ((Vector2)(((transform.forward) + transform.up) * 2.0f), ForceMode2D.Impulse);
+					playercar.GetComponent<Rigidbody2D> ().AddForce ((transform.forward + transform.up) * 2.0f, ForceMode2D.Impulse);
 
 
 

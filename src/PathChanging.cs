@@ -42,7 +42,7 @@ public class PathChanging : MonoBehaviour {
 		// Spawns the obstacle prefab only while hu is null, so this marker creates at most one
 		// live instance.
 		if (hu == null && coll.transform.tag == "playercar") {
-			hu = Instantiate (huddles, new Vector3 (player_car.transform.localPosition.x -2.92f, 1.63f, 5f), Quaternion.identity) as GameObject;
+			hu = Instantiate (huddles, new Vector3 (player_car.transform.localPosition.x -2.92f, 1.63f, 5f), Quaternion.identity);
 
 			print ("huddles instantiate");
 		}

@@ -31,7 +31,7 @@ public class StickMan : MonoBehaviour
 		{
 			GameObject parent = transform.parent.gameObject;
 			transform.gameObject.GetComponent<SpriteRenderer>().color = Color.red;
-			 blood1 = (GameObject)Instantiate(blood, transform.position, Quaternion.identity);
+			 blood1 = Instantiate(blood, transform.position, Quaternion.identity);
 			Destroy (blood1, 1.2f);
 			Destroy(parent, 7.0f);
 		}
