@@ -32,13 +32,11 @@ public class CarGenerate : MonoBehaviour
 			car_no = PlayerPrefs.GetInt ("select_car") - 1;
 		}
 
-		int b = 0;
-
 		vec = transform.position;
 		if(PlayerPrefs.GetInt ("RESUME") == 1)
 		{
 			Instantiate (cars[car_no],vec,Quaternion.identity);
-			Instantiate(bombs[b],GameObject.FindWithTag("bomb_born").transform.position,Quaternion.identity);
+			Instantiate(bombs[0],GameObject.FindWithTag("bomb_born").transform.position,Quaternion.identity);
 			GameObject.FindWithTag ("playercar").GetComponent<Rigidbody2D>().isKinematic = true;
 			GameObject.FindWithTag ("bombing").GetComponent<Rigidbody2D>().isKinematic = true;
 			GameObject.FindWithTag ("playercar").GetComponent<Rigidbody2D>().freezeRotation = true;
@@ -50,7 +48,7 @@ public class CarGenerate : MonoBehaviour
 		else
 		{
 			Instantiate (cars[car_no],vec,Quaternion.identity);
-			Instantiate(bombs[b],GameObject.FindWithTag("bomb_born").transform.position,Quaternion.identity);
+			Instantiate(bombs[0],GameObject.FindWithTag("bomb_born").transform.position,Quaternion.identity);
 
 		}
 	}

@@ -463,10 +463,8 @@ public class LevelDestroy : MonoBehaviour {
 
 		if (GameObject.FindWithTag ("bombing").GetComponent<LevelEggCollider> ().level_failed_tween) {
 
-			int xx = PlayerPrefs.GetInt ("second_fail");
-
 			// Only replays from a failed board count toward second_fail.
-			PlayerPrefs.SetInt ("second_fail", xx += 1);
+			PlayerPrefs.SetInt ("second_fail", PlayerPrefs.GetInt ("second_fail") + 1);
 
 		}
 
@@ -528,9 +526,7 @@ public class LevelDestroy : MonoBehaviour {
 		// Normal levels map directly to build indices, so the next scene is the next level.
 		if (PlayerPrefs.GetInt ("mode") == 1) {
 
-			int nextlvl = 0;
-
-			nextlvl = SceneManager.GetActiveScene().buildIndex + 1;
+			int nextlvl = SceneManager.GetActiveScene().buildIndex + 1;
 
 			PlayerPrefs.SetInt ("select_level", nextlvl);
 

@@ -106,9 +106,7 @@ public class ReplayEgg : MonoBehaviour {
 	public void Replay()
 	{
 		PlayerPrefs.SetInt ("RESUME", 0);
-		int temp_score = PlayerPrefs.GetInt ("end_second_fail");
-		// Increments the retry counter before the same scene reloads. temp_score holds the old
-		// value.
+		// Increments the retry counter before the same scene reloads.
 		PlayerPrefs.SetInt ("end_second_fail", PlayerPrefs.GetInt ("end_second_fail") + 1);
 		SceneManager.LoadScene (SceneManager.GetActiveScene().buildIndex);
 	}	
