@@ -12,9 +12,9 @@ public class LevelDestroy : MonoBehaviour {
 	string body = "https://play.google.com/store/apps/details?id=com.example.patluhillracingking"; 
 
 	public static bool _countDownStart;
-	int mm;
+	int meter;
 	int cc;
-	int dd;
+	int complete_shown;
 	string meter_score;
 	//calculate distance for destroy level
 	UILabel score;
@@ -60,10 +60,10 @@ public class LevelDestroy : MonoBehaviour {
 	public GameObject stamp;
 	TweenScale stamp_scale;
 	TweenPosition stamp_position;
-	TweenPosition tp;
+	TweenPosition fact_tween;
 	TweenRotation stamp_rotation;
 	public static bool coining_invisible;
-	int kk;
+	int failed_shown;
 	GameObject lvl_complete_board;
 	GameObject lvl_failed_board;
 
@@ -82,7 +82,7 @@ public class LevelDestroy : MonoBehaviour {
 
 	// Use this for initialization
 
-	bool tempadd = true;
+	bool hide_no_ads = true;
 
 	void Start () {
 
@@ -103,7 +103,7 @@ public class LevelDestroy : MonoBehaviour {
 		//pop up reward
 
 		reward_tween = GameObject.Find ("reward_msg").GetComponent<TweenPosition>();
-		dd = 0;
+		complete_shown = 0;
 
 
 		go_pic = pic.GetComponent<UISprite> ();
@@ -117,9 +117,9 @@ public class LevelDestroy : MonoBehaviour {
 		print ("lll in start " + PlayerPrefs.GetInt ("complete_level"));
 
 		// count down
-		kk = 0;
+		failed_shown = 0;
 		go_pic = pic.GetComponent<UISprite> ();
-		tp = fact_container.GetComponent<TweenPosition> ();
+		fact_tween = fact_container.GetComponent<TweenPosition> ();
 
 		lvl_complete_board = GameObject.FindWithTag ("lvl_complete_board");
 		lvl_failed_board = GameObject.FindWithTag ("lvl_failed_board");
@@ -162,25 +162,25 @@ public class LevelDestroy : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (Menu.is_noadd && tempadd) {
-			var bottomBanner=GameObject.Find("no_ads");
-			if(bottomBanner!=null){
-				bottomBanner.SetActive(false);
+		if (Menu.is_noadd && hide_no_ads) {
+			var _noads=GameObject.Find("no_ads");
+			if(_noads!=null){
+				_noads.SetActive(false);
 			}	
-			tempadd=false;
+			hide_no_ads=false;
 		}
 
 		if ((!LevelCameraMoving.loading_wait) && (count_down.activeInHierarchy)) {
 
 			// Counts down from about 3 as the camera delay grows; once the truncated value hits 0
 			// the label reads GO.
-			float nn = 3.3f - LevelCameraMoving.delay;
+			float seconds_left = 3.3f - LevelCameraMoving.delay;
 				
 
-			if ((int)nn == 0) {
+			if ((int)seconds_left == 0) {
 				numbering.text = "GO";
 			} else {
-				numbering.text = nn.ToString ("0");
+				numbering.text = seconds_left.ToString ("0");
 			}
 
 			// Fill goes from 1 at delay 0 to 0 at delay 2.9.
@@ -344,17 +344,17 @@ public class LevelDestroy : MonoBehaviour {
 
 			player_pos = (int)GameObject.FindWithTag ("playercar").transform.localPosition.x;
 			// One metre is 5 world units; the integer division truncates, e.g. x=27 gives 5m.
-			mm = Mathf.Abs(player_pos / 5);
+			meter = Mathf.Abs(player_pos / 5);
 
-			score.text = "" + mm + "m";
-			lvl_distance_cover_label.text = "" + mm + "m";
+			score.text = "" + meter + "m";
+			lvl_distance_cover_label.text = "" + meter + "m";
 
 			total_coin = GameObject.FindWithTag ("lvl_complete_total_coin").GetComponent<UILabel> ();
 			total_coin.text = "" + PlayerPrefs.GetInt ("total_coin");
 
 
 			//for level complete
-			if ((Camera.main.GetComponent<LevelCameraMoving> ().level_complete_tween == true) && (dd == 0)) {
+			if ((Camera.main.GetComponent<LevelCameraMoving> ().level_complete_tween == true) && (complete_shown == 0)) {
 
 				cracker1.Play ();
 				cracker2.Play ();
@@ -366,7 +366,7 @@ public class LevelDestroy : MonoBehaviour {
 				lvl_coin.text = "" + GameObject.Find("collect_L_coin").GetComponent<UILabel> ().text;
 
 				lvl_cmplt_distance =  GameObject.FindWithTag ("lvl_complete_distance").GetComponent<UILabel>();
-				lvl_cmplt_distance.text = "" + mm + "m";
+				lvl_cmplt_distance.text = "" + meter + "m";
 				
 				
 				int complete_level_int = SceneManager.GetActiveScene ().buildIndex + 1;
@@ -410,7 +410,7 @@ public class LevelDestroy : MonoBehaviour {
 				
 				GameObject.FindWithTag ("bombing").GetComponent<Rigidbody2D> ().bodyType = RigidbodyType2D.Static;
 				
-				dd = 1;
+				complete_shown = 1;
 
 			}
 
@@ -420,9 +420,9 @@ public class LevelDestroy : MonoBehaviour {
 			total_coin.text = "" + PlayerPrefs.GetInt ("total_coin");
 
 			//for level failed
-			if ((GameObject.FindWithTag ("bombing").GetComponent<LevelEggCollider> ().level_failed_tween == true) && (kk == 0)) {
+			if ((GameObject.FindWithTag ("bombing").GetComponent<LevelEggCollider> ().level_failed_tween == true) && (failed_shown == 0)) {
 				NiddleStop ();
-				print ("ddddddddddddddddddddddddddddddd=======" + kk);
+				print ("ddddddddddddddddddddddddddddddd=======" + failed_shown);
 				GameObject.FindWithTag ("blacky").GetComponent<TweenAlpha> ().PlayForward ();
 				
 				sec_val_failed.text = "" + aa.ToString ("0") + "sec";
@@ -433,7 +433,7 @@ public class LevelDestroy : MonoBehaviour {
 
 
 				coining_invisible = true;
-				kk = 1;
+				failed_shown = 1;
 
 				// second_fail is counted up in Replay; at 1 an interstitial is shown and it resets to -1,
 				// so two more failed replays are needed before the next time.

@@ -24,14 +24,14 @@ public class Menu : MonoBehaviour {
 
 	public GameObject NO_ADD_BUTTON;
 
-	bool tempadd;
+	bool hide_no_ads;
 
 	void Start () 
 	{
 		NO_ADD_BUTTON.SetActive (false);
 
 		is_noadd = false;
-		tempadd = true;
+		hide_no_ads = true;
 		if (PlayerPrefs.GetInt ("no_add") == 1) {
 			is_noadd = true;
 			GameObject.Find ("no_ads").SetActive (false);
@@ -78,15 +78,15 @@ public class Menu : MonoBehaviour {
 		}
 
 		// is_noadd is static and may be set after Start. This hides the "no_ads" button once, and
-		// tempadd stops repeated lookups.
-		if (is_noadd && tempadd) {
+		// hide_no_ads stops repeated lookups.
+		if (is_noadd && hide_no_ads) {
 			GameObject _noads = GameObject.Find ("no_ads");
 
 			if (_noads != null) {
 				_noads.SetActive (false);
 			}
 
-			tempadd = false;
+			hide_no_ads = false;
 		}
 			
 	}
