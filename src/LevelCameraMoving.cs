@@ -7,10 +7,10 @@ public class LevelCameraMoving : MonoBehaviour
 
 	Vector3 vec;
 	public static bool is_level_complete;
-	float destination_pos,huddle_pos,des,des_X,hud,hud_X;
+	float destination_pos,huddle_pos,destination_size,destination_x,huddle_size,huddle_x;
 
 	public bool level_complete_tween;
-  	int c;
+  	int coins_added;
 	bool moving_camera;
 	public static bool loading_wait;
 	public static float delay;
@@ -35,16 +35,16 @@ public class LevelCameraMoving : MonoBehaviour
 		{
 			audios.Play ();
 		}
-		des = GameObject.Find("destination").GetComponent<BoxCollider2D>().bounds.size.x;
-		des_X = GameObject.Find ("destination").transform.localPosition.x;
+		destination_size = GameObject.Find("destination").GetComponent<BoxCollider2D>().bounds.size.x;
+		destination_x = GameObject.Find ("destination").transform.localPosition.x;
 
-		hud_X = GameObject.Find ("huddels").transform.localPosition.x;
-		hud = GameObject.Find("huddels").GetComponent<BoxCollider2D>().bounds.size.x;
+		huddle_x = GameObject.Find ("huddels").transform.localPosition.x;
+		huddle_size = GameObject.Find("huddels").GetComponent<BoxCollider2D>().bounds.size.x;
 		
 		vec = transform.localPosition;
 		
-		destination_pos = des_X -des;
-		huddle_pos = hud_X + hud;
+		destination_pos = destination_x -destination_size;
+		huddle_pos = huddle_x + huddle_size;
 
 		player = GameObject.FindWithTag ("playercar");
 
@@ -71,11 +71,11 @@ public class LevelCameraMoving : MonoBehaviour
 			UnityAds20.reward_popup = false;
 		}
 
-		if (SceneManager.GetActiveScene ().buildIndex != 26 && level_complete_tween && c == 0)
+		if (SceneManager.GetActiveScene ().buildIndex != 26 && level_complete_tween && coins_added == 0)
 		{
 			PlayerPrefs.SetInt ("total_coin",PlayerPrefs.GetInt ("total_coin") + count_coin);
 
-			c=1;
+			coins_added=1;
 
 		}
 		delay += Time.deltaTime;

@@ -21,10 +21,10 @@ public class LevelEggCollider : MonoBehaviour {
 
 	public Transform explo;
 
-	Vector3 vecc;
+	Vector3 start_pos;
 	public bool end_fail;
 
-	int cc = 1;
+	int explosion_state = 1;
 
 	AudioSource audios;
 
@@ -32,8 +32,8 @@ public class LevelEggCollider : MonoBehaviour {
 	GameObject destination;
 	GameObject playercar;
 
-	float destination_coll;
-	WheelJoint2D[] wheelJ;
+	float destination_size;
+	WheelJoint2D[] wheel_joints;
 	WheelJoint2D[] trolyJ;
 
 	WheelJoint2D w1;
@@ -43,7 +43,7 @@ public class LevelEggCollider : MonoBehaviour {
 	float at;
 
 
-	int kk;
+	int end_saved;
 
 
 
@@ -55,10 +55,10 @@ public class LevelEggCollider : MonoBehaviour {
 
 		isEndlessFail = false;
 
-		kk = 0;
+		end_saved = 0;
 
 		end_fail = false;
-		vecc = transform.localPosition;
+		start_pos = transform.localPosition;
 
 		niddle = GameObject.FindWithTag ("niddle_rotation");
 
@@ -71,14 +71,14 @@ public class LevelEggCollider : MonoBehaviour {
 		
 			destination = GameObject.Find ("destination");
 		
-			destination_coll = destination.GetComponent<BoxCollider2D> ().bounds.size.x;
+			destination_size = destination.GetComponent<BoxCollider2D> ().bounds.size.x;
 		}
 
 		playercar = GameObject.FindWithTag ("playercar");
 
 		carclone = playercar.transform.parent.gameObject;
 
-		wheelJ = playercar.GetComponents<WheelJoint2D> ();
+		wheel_joints = playercar.GetComponents<WheelJoint2D> ();
 	}
 
 	// Update is called once per frame
@@ -92,7 +92,7 @@ public class LevelEggCollider : MonoBehaviour {
 			if (SceneManager.GetActiveScene ().buildIndex != 26) {
 			
 
-				destination_pos = (int)destination.transform.localPosition.x - destination_coll;
+				destination_pos = (int)destination.transform.localPosition.x - destination_size;
 
 				player_pos = (int)playercar.transform.localPosition.x;
 
@@ -116,14 +116,14 @@ public class LevelEggCollider : MonoBehaviour {
 					case 19:
 					case 22:
 
-						// cc makes the explosion and car launch happen once; level_failed_tween is
-						// set every frame after that.
+						// explosion_state makes the explosion and car launch happen once;
+						// level_failed_tween is set every frame after that.
 						if ((!LevelCameraMoving.is_level_complete) && (duration <= 0)) {
 
 
-							print ("cccc=" + cc);
+							print ("cccc=" + explosion_state);
 
-							if (cc == 1) {
+							if (explosion_state == 1) {
 
 								print ("destination_pos=" + destination_pos);
 
@@ -137,8 +137,8 @@ public class LevelEggCollider : MonoBehaviour {
 
 								playercar.GetComponent<Rigidbody2D> ().AddForce ((transform.forward + transform.up) * 2.0f, ForceMode2D.Impulse);
 
-								foreach (WheelJoint2D ww in wheelJ) {
-									ww.enabled = false;
+								foreach (WheelJoint2D joint in wheel_joints) {
+									joint.enabled = false;
 								}
 
 
@@ -149,7 +149,7 @@ public class LevelEggCollider : MonoBehaviour {
 
 
 
-								cc = 2;
+								explosion_state = 2;
 
 							}
 
@@ -219,9 +219,9 @@ public class LevelEggCollider : MonoBehaviour {
 						if ((!LevelCameraMoving.is_level_complete) && (duration <= 0)) {
 
 
-							print ("cccc=" + cc);
+							print ("cccc=" + explosion_state);
 
-							if (cc == 1) {
+							if (explosion_state == 1) {
 
 								print ("destination_pos=" + destination_pos);
 
@@ -233,8 +233,8 @@ public class LevelEggCollider : MonoBehaviour {
 
 								playercar.GetComponent<Rigidbody2D> ().AddForce ((transform.forward + transform.up) * 2.0f, ForceMode2D.Impulse);
 
-								foreach (WheelJoint2D ww in wheelJ) {
-									ww.enabled = false;
+								foreach (WheelJoint2D joint in wheel_joints) {
+									joint.enabled = false;
 								}
 
 
@@ -245,7 +245,7 @@ public class LevelEggCollider : MonoBehaviour {
 
 
 
-								cc = 2;
+								explosion_state = 2;
 
 							}
 
@@ -298,20 +298,20 @@ public class LevelEggCollider : MonoBehaviour {
 						playercar.GetComponent<Rigidbody2D> ().AddForce ((transform.forward + transform.up) * 2.0f, ForceMode2D.Impulse);
 
 
-						foreach (WheelJoint2D ww in wheelJ) {
-							ww.enabled = false;
+						foreach (WheelJoint2D joint in wheel_joints) {
+							joint.enabled = false;
 						}
 
-						if (cc == 1) {
+						if (explosion_state == 1) {
 							
 							Instantiate (explo, transform.localPosition, Quaternion.Euler (new Vector3 (-90, 0, 0)));
 							
 							// Moves the object far below the level so it cannot collide again.
-							vecc.y = -1000f;
+							start_pos.y = -1000f;
 							
-							transform.localPosition = vecc;
+							transform.localPosition = start_pos;
 							
-							cc = 2;
+							explosion_state = 2;
 
 							playercar.GetComponent<WheelJoint2D> ().enabled = false;
 
@@ -339,9 +339,9 @@ public class LevelEggCollider : MonoBehaviour {
 
 			if (coll.transform.name == "endless_path"){
 
-					// kk guards against repeated collisions, so the score is saved and submitted
-					// once.
-					if(kk==0){
+					// end_saved guards against repeated collisions, so the score is saved and
+					// submitted once.
+					if(end_saved==0){
 
 
 					distanceStop = true;
@@ -359,8 +359,8 @@ public class LevelEggCollider : MonoBehaviour {
 
 
 
-					foreach (WheelJoint2D ww in wheelJ) {
-						ww.enabled = false;
+					foreach (WheelJoint2D joint in wheel_joints) {
+						joint.enabled = false;
 					}
 
 					// Positions are saved so the endless run can resume from this point.
@@ -410,7 +410,7 @@ public class LevelEggCollider : MonoBehaviour {
 
 
 
-					kk = 1;
+					end_saved = 1;
 				}
 
 			}
