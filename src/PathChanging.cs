@@ -8,7 +8,7 @@ public class PathChanging : MonoBehaviour {
 
 	public GameObject huddles;
 
-	GameObject hu;
+	GameObject huddle_clone;
 
 	public GameObject path1;
 
@@ -39,10 +39,10 @@ public class PathChanging : MonoBehaviour {
 		
 	void OnTriggerEnter2D(Collider2D coll)
 	{
-		// Spawns the obstacle prefab only while hu is null, so this marker creates at most one
-		// live instance.
-		if (hu == null && coll.transform.tag == "playercar") {
-			hu = Instantiate (huddles, new Vector3 (player_car.transform.localPosition.x -2.92f, 1.63f, 5f), Quaternion.identity);
+		// Spawns the obstacle prefab only while huddle_clone is null, so this marker creates at
+		// most one live instance.
+		if (huddle_clone == null && coll.transform.tag == "playercar") {
+			huddle_clone = Instantiate (huddles, new Vector3 (player_car.transform.localPosition.x -2.92f, 1.63f, 5f), Quaternion.identity);
 
 			print ("huddles instantiate");
 		}

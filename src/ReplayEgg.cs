@@ -76,17 +76,18 @@ public class ReplayEgg : MonoBehaviour {
 
 		
 		if (!MovingCamera.loading_wait_end) {
-			// Counts down from 3.3. For example, at delay_end 0.5, pp is 2.8, which shows "3".
-			// Once pp drops below 1, the int cast gives 0 and the label shows "GO".
-			float pp = 3.3f - MovingCamera.delay_end;
+			// Counts down from 3.3. For example, at delay_end 0.5, seconds_left is 2.8, which
+			// shows "3". Once seconds_left drops below 1, the int cast gives 0 and the label
+			// shows "GO".
+			float seconds_left = 3.3f - MovingCamera.delay_end;
 
-			if ((int)pp == 0) 
+			if ((int)seconds_left == 0) 
 			{
 				numbering.text = "GO";
 			} 
 			else 
 			{
-				numbering.text = pp.ToString ("0");
+				numbering.text = seconds_left.ToString ("0");
 			}
 
 			// The ring fills from 1 at 0 s to 0 at 2.9 s.

@@ -17,7 +17,7 @@ public class RunPlayer : MonoBehaviour {
 
 	Vector2 offset;
 
-	bool end_f;
+	bool end_fail;
 
 	GameObject bombing;
 
@@ -25,7 +25,7 @@ public class RunPlayer : MonoBehaviour {
 
 	void Start () 
 	{
-		end_f = false;
+		end_fail = false;
 		audios = GetComponent<AudioSource> ();
 
 		bombing = GameObject.FindWithTag ("bombing");
@@ -43,9 +43,9 @@ public class RunPlayer : MonoBehaviour {
 
 		if (MovingCamera.loading_wait_end) {
 
-			end_f = bombing.GetComponent<LevelEggCollider> ().end_fail;
+			end_fail = bombing.GetComponent<LevelEggCollider> ().end_fail;
 
-			if (flag && !end_f) {
+			if (flag && !end_fail) {
 
 				// Pushes forward only while the pedal is held, the countdown is over and the level
 				// has not failed. The impulse is scaled by deltaTime, so the force is steady per

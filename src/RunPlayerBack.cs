@@ -13,7 +13,7 @@ public class RunPlayerBack : MonoBehaviour {
 
 	AudioSource audios;
 
-	bool end_f;
+	bool end_fail;
 
 	GameObject bombing;
 
@@ -22,7 +22,7 @@ public class RunPlayerBack : MonoBehaviour {
 
 	void Start () 
 	{
-		end_f = false;
+		end_fail = false;
 		audios = GetComponent<AudioSource> ();
 
 		bombing = GameObject.FindWithTag ("bombing");
@@ -34,9 +34,9 @@ public class RunPlayerBack : MonoBehaviour {
 	{
 		if (MovingCamera.loading_wait_end) {
 
-			end_f = bombing.GetComponent<LevelEggCollider> ().end_fail;
+			end_fail = bombing.GetComponent<LevelEggCollider> ().end_fail;
 
-			if (flag && !end_f) {
+			if (flag && !end_fail) {
 
 				// Negative x impulse, mirroring the gas pedal. It acts as the brake and reverse.
 				playercar.GetComponent <Rigidbody2D> ().AddForce (new Vector2 (-speed_fwd * Time.deltaTime, 0), ForceMode2D.Impulse);
