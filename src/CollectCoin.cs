@@ -9,12 +9,12 @@ public class CollectCoin : MonoBehaviour
 	UILabel collect_coin;
 	AudioSource audios;
 	bool stop;
-	float at,tt;
+	float at,elapsed;
 	// Use this for initialization
 	void Start () 
 	{
 		stop = false;
-		tt = 0;
+		elapsed = 0;
 
 		cou = 0;
 		at = 0;
@@ -29,8 +29,8 @@ public class CollectCoin : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-			tt += Time.deltaTime;
-		if (tt > 2) 
+			elapsed += Time.deltaTime;
+		if (elapsed > 2) 
 		{
 			if (SceneManager.GetActiveScene ().buildIndex == 26) 
 			{

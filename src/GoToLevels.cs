@@ -13,7 +13,7 @@ public class GoToLevels : MonoBehaviour
 	UIPanel my_scroll_panel;
 	float anchor_pos;
 	public Font myfont;
-	AsyncOperation ao;
+	AsyncOperation loading;
 
 	// Use this for initialization
 	void Start () 
@@ -35,11 +35,11 @@ public class GoToLevels : MonoBehaviour
 				PlayerPrefs.SetInt ("complete_level",1);
 			}
 
-			for (int a = 2; a <= PlayerPrefs.GetInt ("complete_level"); a++) 
+			for (int level = 2; level <= PlayerPrefs.GetInt ("complete_level"); level++) 
 			{
 
 	
-				Destroy (GameObject.Find ("lock" + a));
+				Destroy (GameObject.Find ("lock" + level));
 			}
 
 		}
@@ -54,10 +54,10 @@ public class GoToLevels : MonoBehaviour
 				PlayerPrefs.SetInt ("complete_Expert_level",1);
 			}
 
-			for (int a = 2; a <= PlayerPrefs.GetInt ("complete_Expert_level"); a++) 
+			for (int level = 2; level <= PlayerPrefs.GetInt ("complete_Expert_level"); level++) 
 			{
 
-				Destroy (GameObject.Find ("lock" + a));
+				Destroy (GameObject.Find ("lock" + level));
 			}
 		}
 
@@ -120,7 +120,7 @@ public class GoToLevels : MonoBehaviour
 			PlayerPrefs.SetInt ("select_level",level_no);
 			if(level_no <= PlayerPrefs.GetInt ("complete_level") )
 			{
-				ao = SceneManager.LoadSceneAsync (level_no);
+				loading = SceneManager.LoadSceneAsync (level_no);
 			}
 		}
 		if(PlayerPrefs.GetInt ("mode") == 2)
@@ -129,7 +129,7 @@ public class GoToLevels : MonoBehaviour
 			int expLevel = level_no + 30;
 			if(level_no <= PlayerPrefs.GetInt ("complete_Expert_level") )
 			{
-				ao = SceneManager.LoadSceneAsync (expLevel);
+				loading = SceneManager.LoadSceneAsync (expLevel);
 			}
 		}
 	}
@@ -137,7 +137,7 @@ public class GoToLevels : MonoBehaviour
 
 	void OnGUI()
 	{
-		if (ao != null)
+		if (loading != null)
 		{
 			GUI.skin.font = myfont;
 			GUI.skin.button.fontSize = Screen.width / 10;

@@ -6,7 +6,7 @@ public class StickMan : MonoBehaviour
 	private Rigidbody2D[] _isKinematic;
 	string playername;
 	public GameObject blood;
-	GameObject blood1;
+	GameObject blood_clone;
 	void Start () {
 
 		playername = GameObject.FindWithTag("playercar").name;
@@ -31,8 +31,8 @@ public class StickMan : MonoBehaviour
 		{
 			GameObject parent = transform.parent.gameObject;
 			transform.gameObject.GetComponent<SpriteRenderer>().color = Color.red;
-			 blood1 = Instantiate(blood, transform.position, Quaternion.identity);
-			Destroy (blood1, 1.2f);
+			 blood_clone = Instantiate(blood, transform.position, Quaternion.identity);
+			Destroy (blood_clone, 1.2f);
 			Destroy(parent, 7.0f);
 		}
 
