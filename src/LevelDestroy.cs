@@ -18,8 +18,8 @@ public class LevelDestroy : MonoBehaviour {
 	string meter_score;
 	//calculate distance for destroy level
 	UILabel score;
-	public float aa;
-	public float ab;
+	public float elapsed_time;
+	public float time_left;
 	int player_pos;
 	string sec;
 
@@ -195,13 +195,13 @@ public class LevelDestroy : MonoBehaviour {
 			// Time stops accruing once the level is won or lost, or once a timed level's remaining
 			// time has gone negative.
 			if (GameObject.Find ("Main Camera").GetComponent<LevelCameraMoving> ().level_complete_tween == false && 
-				GameObject.FindWithTag ("bombing").GetComponent<LevelEggCollider> ().level_failed_tween == false && (ab >= 0)) {
+				GameObject.FindWithTag ("bombing").GetComponent<LevelEggCollider> ().level_failed_tween == false && (time_left >= 0)) {
 				
-				aa += Time.deltaTime;
+				elapsed_time += Time.deltaTime;
 			}
 
-			// Timed levels show remaining seconds in ab; untimed levels show elapsed seconds and
-			// leave ab unchanged. LevelEggCollider reads ab and fails timed levels when it reaches
+			// Timed levels show remaining seconds in time_left; untimed levels show elapsed seconds and
+			// leave time_left unchanged. LevelEggCollider reads time_left and fails timed levels when it reaches
 			// zero.
 			if (PlayerPrefs.GetInt ("mode") == 1) {
 
@@ -210,79 +210,79 @@ public class LevelDestroy : MonoBehaviour {
 
 				case 3:
 
-					ab = 18 - aa;
+					time_left = 18 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 5:
 
-					ab = 35 - aa;
+					time_left = 35 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 8:
 
-					ab = 70 - aa;
+					time_left = 70 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 10:
 
-					ab = 120 - aa;
+					time_left = 120 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 12:
 
-					ab = 40 - aa;
+					time_left = 40 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 15:
 
-					ab = 45 - aa;
+					time_left = 45 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 18:
 
-					ab = 45 - aa;
+					time_left = 45 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 19:
 
-					ab = 35 - aa;
+					time_left = 35 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 				case 22:
 
-					ab = 40 - aa;
+					time_left = 40 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 
 				default:
 
-					watch_time.text = "" + aa.ToString("0");
+					watch_time.text = "" + elapsed_time.ToString("0");
 
 					break;
 				}
@@ -296,40 +296,40 @@ public class LevelDestroy : MonoBehaviour {
 
 				case 1:
 
-					ab = 65 - aa;
+					time_left = 65 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 5:
 
-					ab = 120 - aa;
+					time_left = 120 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 9:
 
-					ab = 70 - aa;
+					time_left = 70 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 
 				case 11:
 
-					ab = 165 - aa;
+					time_left = 165 - elapsed_time;
 
-					watch_time.text = "" + ab.ToString("0");
+					watch_time.text = "" + time_left.ToString("0");
 
 					break;
 				
 				
 				default:
 
-					watch_time.text = "" + aa.ToString("0");
+					watch_time.text = "" + elapsed_time.ToString("0");
 
 					break;
 				}
@@ -396,7 +396,7 @@ public class LevelDestroy : MonoBehaviour {
 				}
 
 
-				sec_val_complet.text = "" + aa.ToString ("0") + "sec";
+				sec_val_complet.text = "" + elapsed_time.ToString ("0") + "sec";
 
 
 				lvl_complete_board.GetComponent<TweenPosition>().PlayForward();
@@ -425,7 +425,7 @@ public class LevelDestroy : MonoBehaviour {
 				print ("ddddddddddddddddddddddddddddddd=======" + failed_shown);
 				GameObject.FindWithTag ("blacky").GetComponent<TweenAlpha> ().PlayForward ();
 				
-				sec_val_failed.text = "" + aa.ToString ("0") + "sec";
+				sec_val_failed.text = "" + elapsed_time.ToString ("0") + "sec";
 				lvl_coin = GameObject.FindWithTag ("lvl_coins").GetComponent<UILabel> ();
 				lvl_coin.text = "0";
 

@@ -96,7 +96,7 @@ public class LevelEggCollider : MonoBehaviour {
 
 				player_pos = (int)playercar.transform.localPosition.x;
 
-				duration = GameObject.Find ("UI Root").GetComponent<LevelDestroy> ().ab;
+				duration = GameObject.Find ("UI Root").GetComponent<LevelDestroy> ().time_left;
 
 
 
