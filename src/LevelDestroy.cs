@@ -200,9 +200,9 @@ public class LevelDestroy : MonoBehaviour {
 				elapsed_time += Time.deltaTime;
 			}
 
-			// Timed levels show remaining seconds in time_left; untimed levels show elapsed seconds and
-			// leave time_left unchanged. LevelEggCollider reads time_left and fails timed levels when it reaches
-			// zero.
+			// Timed levels show remaining seconds in time_left; untimed levels show elapsed seconds
+			// and leave time_left unchanged. LevelEggCollider reads time_left and fails timed levels
+			// when it reaches zero.
 			if (PlayerPrefs.GetInt ("mode") == 1) {
 
 				switch (PlayerPrefs.GetInt ("select_level")) {
